@@ -4,7 +4,6 @@ using System.Linq;
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
 using System.Windows.Forms;
-using GalreNo.My;
 
 namespace GalreNo
 {

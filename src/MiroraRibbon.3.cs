@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
@@ -46,6 +47,48 @@ namespace GalreNo
                     startRow = r + 1;
                 }
             }
+        }
+
+        /// <summary>
+        /// 列位置変換（列名と列番号の相互変換）
+        /// </summary>
+        private void btn列位置変換_Click(object sender, RibbonControlEventArgs e)
+        {
+            var inputBox = new InputBox("列位置変換", "列名(A～XFD)または列番号(1～16384)を入力:", "");
+            inputBox.ShowDialog();
+            if (inputBox.DialogResult != DialogResult.OK)
+            {
+                return;
+            }
+
+            // 列名（小文字も可）または列番号から列番号を求める
+            string text = inputBox.txtValue.Text.ToUpperInvariant();
+            int column = 0;
+            if (Regex.IsMatch(text, "^[A-Z]{1,3}$"))
+            {
+                foreach (char letter in text)
+                {
+                    column = column * 26 + (letter - 'A' + 1);
+                }
+            }
+            else if (Regex.IsMatch(text, "^[0-9]{1,5}$"))
+            {
+                column = int.Parse(text);
+            }
+
+            if (column < 1 || 16384 < column)
+            {
+                MessageBox.Show("列名(A～XFD)または列番号(1～16384)ではありません。", "列位置変換");
+                return;
+            }
+
+            // 列番号から列名を求める
+            string name = string.Empty;
+            for (int n = column; n > 0; n = (n - 1) / 26)
+            {
+                name = (char)('A' + (n - 1) % 26) + name;
+            }
+            MessageBox.Show($"列名：{name}\r\n列番号：{column}", "列位置変換");
         }
     }
 }

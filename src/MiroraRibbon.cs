@@ -15,6 +15,15 @@ namespace GalreNo
         internal RibbonGroup group2;
         internal RibbonGroup group4;
         internal RibbonGroup group3;
+        internal RibbonButton btn行と高さの調整;
+        internal RibbonButton btn列ヘッダのセル結合;
+        internal RibbonButton btn列位置変換;
+        internal RibbonButton btn歪んだ線を選択;
+        internal RibbonButton btn選択線の歪み修正;
+        internal RibbonButton btnユニーク値抽出;
+        internal RibbonButton btnINSERT文生成;
+        internal RibbonButton btn2列突合;
+        internal RibbonButton btnTest;
 
         // リボンロード時
         private void Ribbon1_Load(object sender, RibbonUIEventArgs e)
