@@ -45,7 +45,7 @@ namespace GalreNo
                 int errExists = 0;
                 for(int col = selectdRange.Cells[1].Column; col <= selectdRange.Cells[selectdRange.Count].Column; col++)
                 {
-                    if(isNullOrBlank(selectdRange.Cells[1, col]) == true)
+                    if(isNullOrBlank(cells[selectdRange.Cells[1].Row, col]) == true)
                     {
                         errExists += 1;
                         continue;
@@ -59,10 +59,10 @@ namespace GalreNo
                         return;
                     }
                     //テーブルの列情報はそのまま格納する
-                    TableColumn tableColumn = new TableColumn(selectdRange.Cells[1, col].Value);
+                    TableColumn tableColumn = new TableColumn(cells[selectdRange.Cells[1].Row, col].Value);
 
                     //1行目のセルの内容に基づき、文字追加判定
-                    if(ws.Range[selectdRange.Cells[1, col].Address[1, 1]].Font.Italic) { 
+                    if(ws.Range[cells[selectdRange.Cells[1].Row, col].Address[1, 1]].Font.Italic) { 
                         tableColumn.isStringAttr=true; 
                     } else {                                    
                         for(int row = selectdRange.Cells[1].Row + 1; row <= selectdRange.Cells[selectdRange.Count].Row; row++) {
@@ -77,7 +77,7 @@ namespace GalreNo
                     }
                     // Underline value 2 marks the header as underlined; such a column writes ''
                     // for blank cells instead of NULL.
-                    tableColumn.isUseNull = !( ws.Range[selectdRange.Cells[1, col].Address[1, 1]].Font.Underline == 2 );
+                    tableColumn.isUseNull = !( ws.Range[cells[selectdRange.Cells[1].Row, col].Address[1, 1]].Font.Underline == 2 );
 
                     tableColumsList.Add(tableColumn);
                 }

@@ -66,16 +66,16 @@ namespace GalreNo
                 && (int.TryParse(inputBox.txtValue.Text, out int rate)) 
                 && (0 < rate && rate <= 200))
             {
-                // 開始行を取得
-                int rowStart = selectionRange.Cells[1].Row;
-
-                // The loop runs from the first row to the last selected row, so the rows between
-                // the areas of a multi-area selection are also resized.
-                for (int index = rowStart; index <= selectionRange.Cells[selectionRange.Count].Row; index++)
+                // 選択範囲のエリアごとに、その行だけを調整する
+                foreach (Microsoft.Office.Interop.Excel.Range area in selectionRange.Areas)
                 {
-                    // The (int) cast truncates the scaled height: 15 points at 120% gives 18.0,
-                    // but 13.5 at 110% gives 14.85, which becomes 14.
-                    cells[index, 1].RowHeight = (int)(cells[index, 1].RowHeight * (rate / 100d));
+                    // 開始行を取得
+                    int rowStart = area.Cells[1].Row;
+
+                    for (int index = rowStart; index <= area.Cells[area.Count].Row; index++)
+                    {
+                        cells[index, 1].RowHeight = cells[index, 1].RowHeight * (rate / 100d);
+                    }
                 }
             }
         }
@@ -111,15 +111,15 @@ namespace GalreNo
                 {
                     // Every cell, including the first, adds a leading tab, and an empty cell adds
                     // only its tab. The row key therefore keeps column positions, so "a", "", "b"
-                    // becomes "a\t\tb" after trimming.
+                    // becomes "a\t\tb" once the first tab is dropped.
                     value += "\t" + selectionRange[row, col].Value;
                 }
 
-                // A row counts as empty when it holds only tabs and spaces. Values that begin with
-                // blank columns lose those leading tabs when trimmed.
+                // A row counts as empty when it holds only tabs and spaces. Only the tab before the
+                // first cell is dropped, so leading blank cells keep their columns.
                 if (value.TrimStart('\t').Replace(" ", "") != string.Empty)
                 {
-                    values.Add(value.TrimStart('\t'));
+                    values.Add(value.Substring(1));
                 }
             }
 
