@@ -78,6 +78,7 @@ namespace GalreNo
                     }
                 }
             }
+            inputBox.Dispose();
         }
 
         /// <summary>
@@ -86,10 +87,10 @@ namespace GalreNo
         /// <returns>行選択の状態ならtrue</returns>
         bool isRowSelection()
         {
-            // Whole-row addresses reduce to digits only: "$3:$5" becomes "35", so TryParse
-            // succeeds. Any column letter makes it fail, which rejects cell or column selections.
-            return int.TryParse(
-                (this.application.Selection as Microsoft.Office.Interop.Excel.Range).Address.Replace(",", "").Replace("$", "").Replace(":", ""), out _);
+            // Whole-row addresses reduce to digits only: "$3:$5" becomes "35", however many
+            // digits. Any column letter is no digit, which rejects cell or column selections.
+            return (this.application.Selection as Microsoft.Office.Interop.Excel.Range)
+                .Address.Replace(",", "").Replace("$", "").Replace(":", "").All(char.IsDigit);
         }
 
         private void btnTest_Click(object sender, RibbonControlEventArgs e)

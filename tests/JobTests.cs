@@ -13,6 +13,10 @@ public class JobTests
         excel.Click("行の高さの調整", (DialogResult.OK, "110"));
         Assert.Equal(new[] { 13.5, 13.5, 14.85, 14.85, 14.85, 13.5, 13.5, 14.85, 14.85, 13.5 },
             Enumerable.Range(1, 10).Select(row => Math.Round((double)excel.Sheet.Cells[row, 1].RowHeight, 9)));
+        // 行番号をつなげると int に収まらない行選択
+        excel = new ExcelHost("2:3,5:5,7:8,10:11");
+        Assert.Empty(excel.Click("行の高さの調整", (DialogResult.OK, null)));
+        Assert.Equal(16.2, Math.Round((double)excel.Sheet.Cells[11, 1].RowHeight, 9));
 
         // 行選択でない、調整率が範囲外か数値でない：変更なし
         excel = new ExcelHost("B2:C3");
