@@ -25,7 +25,7 @@ namespace GalreNo
             /// カラム名
             /// </summary>
             public string Name { get; }
-            /// 文字列属件
+            /// 文字列属性
             public bool isStringAttr { get; set; }
             /// Null可能
             public bool isUseNull { get; set; }
@@ -243,7 +243,7 @@ namespace GalreNo
             this.Name = "MiroraRibbon";
             this.RibbonType = "Microsoft.Excel.Workbook";
             this.Tabs.Add(this.tab1);
-            this.Load += new Microsoft.Office.Tools.Ribbon.RibbonUIEventHandler(this.Ribbon1_Load);
+            this.Load += new Microsoft.Office.Tools.Ribbon.RibbonUIEventHandler(this.MiroraRibbon_Load);
             this.tab1.ResumeLayout(false);
             this.tab1.PerformLayout();
             this.group1.ResumeLayout(false);

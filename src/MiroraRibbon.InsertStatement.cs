@@ -10,20 +10,19 @@ namespace GalreNo
     public partial class MiroraRibbon
     {
         /// <summary>
-        /// ツールメニューメニューボタンクリック
+        /// INSERT文生成ボタンクリック
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void btnINSERT文生成_Click(object sender,Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
         {
-            double DEF;
             Excel.Worksheet ws = application.ActiveSheet;
-            Excel.Range selectdRange = application.ActiveWindow.Selection;
+            Excel.Range selectedRange = application.ActiveWindow.Selection;
             Excel.Range cells = application.ActiveSheet.Cells;
             // This is the row distance from the first to the last selected cell, so zero means a
             // single row, with no data beneath the header.
-            dynamic selectedRows = selectdRange.Cells[selectdRange.Count].Row - selectdRange.Cells[1].Row;
-            if(selectedRows == 0)
+            dynamic dataRowCount = selectedRange.Cells[selectedRange.Count].Row - selectedRange.Cells[1].Row;
+            if(dataRowCount == 0)
             {
                 MessageBox.Show("選択ｾﾙは2行以上である必要があります。処理を中断します。");
             }
@@ -41,35 +40,35 @@ namespace GalreNo
                     return;
                 }
 
-                List<TableColumn> tableColumsList = new List<TableColumn>();
-                int errExists = 0;
-                for(int col = selectdRange.Cells[1].Column; col <= selectdRange.Cells[selectdRange.Count].Column; col++)
+                List<TableColumn> tableColumnList = new List<TableColumn>();
+                int blankHeaderCount = 0;
+                for(int col = selectedRange.Cells[1].Column; col <= selectedRange.Cells[selectedRange.Count].Column; col++)
                 {
-                    if(isNullOrBlank(cells[selectdRange.Cells[1].Row, col]) == true)
+                    if(isNullOrBlank(cells[selectedRange.Cells[1].Row, col]) == true)
                     {
-                        errExists += 1;
+                        blankHeaderCount += 1;
                         continue;
                     }
                     // A blank header followed by a named one aborts the run; blank headers are
                     // accepted only at the right end of the selection, where the loop just counts
                     // them.
-                    if(errExists > 0)
+                    if(blankHeaderCount > 0)
                     {
                         MessageBox.Show("列名のない列が存在します。処理できません。");
                         return;
                     }
                     //テーブルの列情報はそのまま格納する
-                    TableColumn tableColumn = new TableColumn(cells[selectdRange.Cells[1].Row, col].Value);
+                    TableColumn tableColumn = new TableColumn(cells[selectedRange.Cells[1].Row, col].Value);
 
                     //1行目のセルの内容に基づき、文字追加判定
-                    if(ws.Range[cells[selectdRange.Cells[1].Row, col].Address[1, 1]].Font.Italic) { 
+                    if(ws.Range[cells[selectedRange.Cells[1].Row, col].Address[1, 1]].Font.Italic) { 
                         tableColumn.isStringAttr=true; 
                     } else {                                    
-                        for(int row = selectdRange.Cells[1].Row + 1; row <= selectdRange.Cells[selectdRange.Count].Row; row++) {
+                        for(int row = selectedRange.Cells[1].Row + 1; row <= selectedRange.Cells[selectedRange.Count].Row; row++) {
                             // One non-blank cell that does not parse as a double makes the whole
                             // column text; a column whose data cells are all blank stays numeric
                             // unless the header is italic.
-                            if(isNullOrBlank(cells[row, col]) == false && double.TryParse(cells[row, col].Value.ToString(),out DEF) == false) {
+                            if(isNullOrBlank(cells[row, col]) == false && double.TryParse(cells[row, col].Value.ToString(),out double _) == false) {
                                 tableColumn.isStringAttr = true;
                                 break;
                             }
@@ -77,24 +76,24 @@ namespace GalreNo
                     }
                     // Underline value 2 marks the header as underlined; such a column writes ''
                     // for blank cells instead of NULL.
-                    tableColumn.isUseNull = !( ws.Range[cells[selectdRange.Cells[1].Row, col].Address[1, 1]].Font.Underline == 2 );
+                    tableColumn.isUseNull = !( ws.Range[cells[selectedRange.Cells[1].Row, col].Address[1, 1]].Font.Underline == 2 );
 
-                    tableColumsList.Add(tableColumn);
+                    tableColumnList.Add(tableColumn);
                 }
 
                 //列名のない末尾の列を除いて選択し直す
-                if(errExists > 0)
+                if(blankHeaderCount > 0)
                 {
                     // The reselection drops the trailing unnamed columns from the visible
-                    // selection; the row loop below already limits itself to tableColumsList.
-                    ws.Range[ws.Cells[selectdRange.Cells[1].Row, selectdRange.Cells[1].Column], ws.Cells[selectdRange.Cells[selectdRange.Count].Row, selectdRange.Cells[selectdRange.Count].Column - errExists]].Select();
+                    // selection; the row loop below already limits itself to tableColumnList.
+                    ws.Range[ws.Cells[selectedRange.Cells[1].Row, selectedRange.Cells[1].Column], ws.Cells[selectedRange.Cells[selectedRange.Count].Row, selectedRange.Cells[selectedRange.Count].Column - blankHeaderCount]].Select();
                 }
 
                 //INSERT INTO句生成
                 var inputTableName = new InputBox("テーブル名の入力","INSERT文に入力するテーブル名を入力してください。","");
                 inputTableName.ShowDialog();
-                string str = inputTableName.txtValue.Text;
-                if(inputTableName.DialogResult != DialogResult.OK || str == string.Empty)
+                string tableName = inputTableName.txtValue.Text;
+                if(inputTableName.DialogResult != DialogResult.OK || tableName == string.Empty)
                 {
                     return;
                 }
@@ -102,16 +101,16 @@ namespace GalreNo
                 // identifier; the doubled braces leave a literal {0} after interpolation, which
                 // string.Format then fills with the column names joined by "],[". Column names
                 // themselves are inserted as they stand.
-                string sqlHeader = string.Format($"INSERT INTO [{str.Replace("]", "]]")}]([{{0}}])",string.Join("],[",from tableColumn in tableColumsList select (tableColumn.Name)));
+                string sqlHeader = string.Format($"INSERT INTO [{tableName.Replace("]", "]]")}]([{{0}}])",string.Join("],[",from tableColumn in tableColumnList select (tableColumn.Name)));
 
                 List<string> sql = new List<string>();
-                for(int row = selectdRange.Cells[1].Row + 1; row <= selectdRange.Cells[selectdRange.Count].Row; row++)
+                for(int row = selectedRange.Cells[1].Row + 1; row <= selectedRange.Cells[selectedRange.Count].Row; row++)
                 {
-                    // col moves in step with tableColumsList, so values line up with headers only
+                    // col moves in step with tableColumnList, so values line up with headers only
                     // because every accepted column is contiguous from the first selected column.
-                    int col = selectdRange.Cells[1].Column;
+                    int col = selectedRange.Cells[1].Column;
                     List<string> insertVals = new List<string>();
-                    foreach(TableColumn tableColumn in tableColumsList)
+                    foreach(TableColumn tableColumn in tableColumnList)
                     {
                         string insertVal;
                         if(isNullOrBlank(cells[row, col]))

@@ -26,7 +26,7 @@ namespace GalreNo
         internal RibbonButton btnTest;
 
         // リボンロード時
-        private void Ribbon1_Load(object sender, RibbonUIEventArgs e)
+        private void MiroraRibbon_Load(object sender, RibbonUIEventArgs e)
         {
             // Excelアプリケーションを取得
             this.application =
