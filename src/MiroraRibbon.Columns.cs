@@ -30,7 +30,7 @@ namespace GalreNo
                     // at row 3 merge rows 1-2.
                     if (!isNullOrBlank(cells[r + 1, c]) || !isNullOrBlank(cells[r + 1, c - 1]) || r >= selection.Cells[selection.Count].Row)
                     {
-                        (sheet.Range[cells[startRow, c], cells[r, c]] as Excel.Range).Merge();
+                        sheet.Range[cells[startRow, c], cells[r, c]].Merge();
                         startRow = r + 1;
                     }
                 }
@@ -43,7 +43,7 @@ namespace GalreNo
             {
                 if (!isNullOrBlank(cells[r + 1, selection.Cells[1].Column]) || r >= selection.Cells[selection.Count].Row)
                 {
-                    (sheet.Range[cells[startRow, selection.Cells[1].Column], cells[r, selection.Cells[1].Column]] as Excel.Range).Merge();
+                    sheet.Range[cells[startRow, selection.Cells[1].Column], cells[r, selection.Cells[1].Column]].Merge();
                     startRow = r + 1;
                 }
             }
