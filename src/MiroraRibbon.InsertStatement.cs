@@ -74,9 +74,9 @@ namespace GalreNo
                             }
                         }
                     }
-                    // Underline value 2 marks the header as underlined; such a column writes ''
+                    // A single underline marks the header; such a column writes ''
                     // for blank cells instead of NULL.
-                    tableColumn.isUseNull = !( ws.Range[cells[selectedRange.Cells[1].Row, col].Address[1, 1]].Font.Underline == 2 );
+                    tableColumn.isUseNull = !( ws.Range[cells[selectedRange.Cells[1].Row, col].Address[1, 1]].Font.Underline == (int)Excel.XlUnderlineStyle.xlUnderlineStyleSingle );
 
                     tableColumnList.Add(tableColumn);
                 }

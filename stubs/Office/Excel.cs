@@ -76,11 +76,17 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
+    public enum XlUnderlineStyle
+    {
+        xlUnderlineStyleNone = -4142,
+        xlUnderlineStyleSingle = 2
+    }
+
     internal class Cell
     {
         public object Value;
         public bool Italic;
-        public int Underline = -4142; // xlUnderlineStyleNone
+        public int Underline = (int)XlUnderlineStyle.xlUnderlineStyleNone;
     }
 
     public class SheetRange
